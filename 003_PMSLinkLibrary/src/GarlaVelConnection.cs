@@ -1,0 +1,35 @@
+using System.Net.Sockets;
+using ZenvilixLibrary;
+
+namespace PMSLinkLibrary
+{
+    /// <summary>
+    /// Classe di gestione della connessione con GarlaVel
+    /// </summary>
+    internal class GarlaVelConnection : TcpClientBase
+    {
+        #region Constant & Variables
+        /// <summary>
+        /// timeout data received
+        /// </summary>
+        private const int FiveMinutes = 10000;
+        #endregion
+
+        public GarlaVelConnection()
+        {
+            SetMessageCode();
+        }
+
+        /// <summary>
+        /// These codes identify the connection events this link reports.
+        /// </summary>
+        public void SetMessageCode()
+        {
+            MessageConnectionOk              = 20001;
+            MessageConnectionError           = 20003;
+            MessageServerConnectionClosed    = 20005;
+            MessageReceivedData              = 20002;
+            MessageConnectionClosed          = 20004;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.Text;
+
+namespace PMSLinkLibrary
+{
+    class GenericPMSLinkConnection : TcpClientBase
+    {
+        /// <summary>
+        /// The first alive check waits 5000 ms; after that the loop uses 10000 ms.
+        /// </summary>
+        private EventNotify _timerAlive = new EventNotify(FIRST_THREE_SECONDS);
+        /// <summary>
+        /// Despite the name, the value is 10000 ms, that is 10 seconds.
+        /// </summary>
+        private const int FIVE_MINUTES = 10000;
+        private const int FIRST_THREE_SECONDS = 5000;
+
+        public GenericPMSLinkConnection()
+        {
+            SetMessageCode();
+        }
+        /// <summary>
+        /// Segnala che il collegamento è ancora attivo
+        /// </summary>
+        public void ResetTimerCheckAlive()
+        {
+            // Wakes the alive loop with a positive result; if no wait is in progress, nothing is
+            // signaled.
+            _timerAlive.SetOK();
+        }
+        /// <summary>
+        /// Cona code differenti per poter utilizare la classe dictionary
+        /// </summary>
+        public void SetMessageCode()
+        {
+            // Codes are distinct so that receivers can keep them as keys in one dictionary; 40005
+            // is taken by the alive-check notice.
+            MessageConnectionOk = 40001;
+            MessageConnectionError = 40003;
+            MessageServerConnectionClosed = 40006;
+            MessageReceivedData = 40002;
+            MessageConnectionClosed = 40004;
+        }
+        /// <summary>
+        /// Blocks the calling thread until the stream is closed, so it has to run on its own
+        /// thread.
+        /// </summary>
+        public void StartTimerAliveRequest()
+        {
+            // IsWaiting stays true during each wait, which stops a second call from starting a
+            // second loop while a wait is in progress.
+            if (!_timerAlive.IsWaiting)
+            {
+                while (_NetStream != null)
+                {
+                    // A timeout without ResetTimerCheckAlive sends notice 40005 but does not close
+                    // the connection; the loop goes on.
+                    if (!_timerAlive.Wait())
+                    {
+                        SendMessage(40005, clsResourcePMSLink.GetString("IDS_LOG_FIDELIO_NEEDALIVECHECK"));
+                    }
+                    _timerAlive.Timeout = FIVE_MINUTES;
+                }
+            }
+        }
+
+
+    }
+}
