@@ -105,7 +105,7 @@ namespace PMSLinkLibrary
 
         // Empty fields are dropped, so positions in ArrayRecords do not match field positions when
         // a field is blank.
-        string[] ArrayRecords = sFormatted.Split((char)FidelioSeparator.StringSeparator, StringSplitOptions.RemoveEmptyEntries);
+        string[] ArrayRecords = sFormatted.Split(new char[] { (char)FidelioSeparator.StringSeparator }, StringSplitOptions.RemoveEmptyEntries);
         if (ArrayRecords.Length == 0)
           return false;
         // The first letter of the record type selects the family; the full two-letter type is

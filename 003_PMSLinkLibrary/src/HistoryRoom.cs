@@ -2,24 +2,13 @@ using System;
 
 namespace PMSLinkLibrary
 {
-    public enum enHistoryRoomOperation
-    {
-        CheckIn,
-        CheckOut,
-        WakeUp_Insert,
-        WakeUp_Remove,
-        Lock,
-        Unlock,
-        GuestChange
-    }
-
     /// <summary>
     /// Classe per memorizzare gli eventi legati alle camere, serializzata su XML
     /// </summary>
     public class HistoryRoom
     {
         /// <summary>
-        /// The default is CheckIn, the first enum value.
+        /// The default is Undefined, the first enum value.
         /// </summary>
         public enHistoryRoomOperation Operation = new enHistoryRoomOperation();
         public string RoomNumber = string.Empty;

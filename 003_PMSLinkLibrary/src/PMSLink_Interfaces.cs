@@ -43,12 +43,34 @@ namespace PMSLinkLibrary
     };
 
     /// <summary>
-    /// Enum che rappresenta le interfacce sincrone di Fidelio
+    /// Enum che rappresenta i messaggi inviati dalle connessioni a ProtocolsManager
     /// </summary>
-    public enum enSyncFidelioInterface
+    internal enum enPMSLinkProtocols
     {
-        WakeUpAnswer,
-        PostingSimple
+        eReceiveOkMsg = PMSLinkUserMessages.FIDELIO_CONNECTIOOK,
+        eReceiveDataMsg = PMSLinkUserMessages.FIDELIO_RECEIVEDDATA,
+        eReceiveErrorMsg = PMSLinkUserMessages.FIDELIO_CONNECTIONERROR,
+        eClosedConnectionMsg = PMSLinkUserMessages.FIDELIO_CONNECTIONCLOSED,
+        eReceiveEmptyMsg = PMSLinkUserMessages.FIDELIO_NEEDALIVECHECK,
+        eServerClosedConnectionMsg = PMSLinkUserMessages.FIDELIO_SERVERCONNECTIONCLOSED,
+
+        iReceiveOkMsgGarlaVel = PMSLinkUserMessages.GARLAVEL_CONNECTIOOK,
+        iReceiveDataMsgGarlaVel = PMSLinkUserMessages.GARLAVEL_RECEIVEDDATA,
+        iReceiveErrorMsgGarlaVel = PMSLinkUserMessages.GARLAVEL_CONNECTIONERROR,
+        iClosedConnectionMsgGarlaVel = PMSLinkUserMessages.GARLAVEL_CONNECTIONCLOSED,
+        iServerClosedConnectionMsgGarlaVel = PMSLinkUserMessages.GARLAVEL_SERVERCONNECTIONCLOSED,
+
+        iReceiveOkMsgDbWatch = PMSLinkUserMessages.BLUESDBWATCH_CONNECTIOOK,
+        iReceiveDataMsgDbWatch = PMSLinkUserMessages.BLUESDBWATCH_NEWDATA,
+        iReceiveErrorMsgDbWatch = PMSLinkUserMessages.BLUESDBWATCH_CONNECTIONERROR,
+        iClosedConnectionMsgDbWatch = PMSLinkUserMessages.BLUESDBWATCH_CONNECTIONCLOSED,
+
+        iReceiveOkMsgGenericPMSLink = PMSLinkUserMessages.GENERICPMS_CONNECTIOOK,
+        iReceiveDataMsgGenericPMSLink = PMSLinkUserMessages.GENERICPMS_NEWDATA,
+        iReceiveErrorMsgGenericPMSLink = PMSLinkUserMessages.GENERICPMS_CONNECTIONERROR,
+        iClosedConnectionMsgGenericPMSLink = PMSLinkUserMessages.GENERICPMS_CONNECTIONCLOSED,
+        iReceiveEmptyMsgGenericPMSLink = PMSLinkUserMessages.GENERICPMS_NEEDALIVECHECK,
+        iServerClosedConnectionMsgGenericPMSLink = PMSLinkUserMessages.GENERICPMS_SERVERCONNECTIONCLOSED
     };
 
     /// <summary>
