@@ -30,11 +30,17 @@ namespace PMSLinkLibrary
 
         public static void SetProperties()
         {
-            if (WatchEventLogPMSLink.MaximumKilobytes != PMSLinkLogMaximumSize)
-                WatchEventLogPMSLink.MaximumKilobytes = PMSLinkLogMaximumSize;
-            if (WatchEventLogPMSLink.OverflowAction != OverflowAction.OverwriteAsNeeded)
-                WatchEventLogPMSLink.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 30);
-
+            try
+            {
+                if (WatchEventLogPMSLink.MaximumKilobytes != PMSLinkLogMaximumSize)
+                    WatchEventLogPMSLink.MaximumKilobytes = PMSLinkLogMaximumSize;
+                if (WatchEventLogPMSLink.OverflowAction != OverflowAction.OverwriteAsNeeded)
+                    WatchEventLogPMSLink.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 30);
+            }
+            catch (NotSupportedException)
+            {
+                // This event log keeps its own size and overflow policy.
+            }
         }
 
         public static bool Write(string Message, System.Diagnostics.EventLogEntryType EntryType)

@@ -31,13 +31,13 @@ namespace PMSLink.Tests
             Assert.True(PMSLink_Settings.ConnectToRecorder);
             Assert.True(PMSLink_Settings.IsSelectionTypeNecessary);
 
-            PMSLink_Settings.Fidelio_IP = "10.0.0.5";
+            PMSLink_Settings.Fidelio_IP = "127.0.0.5";
             PMSLink_Settings.MaxIpkid = 12345;
             PMSLink_Settings.ConnectToRecorder = false;
             PMSLink_Settings.IsPMSGenericMode = false;
-            PMSLink_Settings.Fidelio_IP = "10.0.0.6";
+            PMSLink_Settings.Fidelio_IP = "127.0.0.6";
 
-            Assert.Equal("10.0.0.6", PMSLink_Settings.Fidelio_IP);
+            Assert.Equal("127.0.0.6", PMSLink_Settings.Fidelio_IP);
             Assert.Equal(12345, PMSLink_Settings.MaxIpkid);
             Assert.False(PMSLink_Settings.ConnectToRecorder);
             Assert.False(PMSLink_Settings.IsSelectionTypeNecessary);

@@ -101,7 +101,7 @@ namespace PMSLink_Service
 			try
 			{
 				IDictionary savedState = new System.Collections.Hashtable();
-				TheInstaller myInstaller = new TheInstaller();
+				AssemblyInstaller myInstaller = CommonPMSLink.GetAssemblyInstaller();
 				myInstaller.Install(savedState);
 				myInstaller.Commit(savedState);
 			}
@@ -123,7 +123,7 @@ namespace PMSLink_Service
 				IDictionary savedState = new System.Collections.Hashtable();
 				savedState.Clear();
 
-				TheInstaller myInstaller = new TheInstaller();
+				AssemblyInstaller myInstaller = CommonPMSLink.GetAssemblyInstaller();
 				myInstaller.Uninstall(savedState);
 				myInstaller.Commit(savedState);
 

@@ -8,8 +8,8 @@ using System.ServiceProcess;
 namespace PMSLink_Service
 {
 	/// <summary>
-	/// RunInstaller(true) lets install tools discover this class. ServiceManager also creates it
-	/// directly.
+	/// RunInstaller(true) lets install tools discover this class. ServiceManager runs it through
+	/// CommonPMSLink.GetAssemblyInstaller.
 	/// </summary>
 	[RunInstaller(true)]
     public class TheInstaller
