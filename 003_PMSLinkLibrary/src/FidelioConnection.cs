@@ -46,12 +46,13 @@ namespace PMSLinkLibrary
         }
         /// <summary>
         /// Blocks the calling thread, looping until _NetStream becomes null. The IsWaiting check
-        /// stops a second loop from starting.
+        /// stops a second loop from starting. Each connection starts with the short first timeout.
         /// </summary>
         public void StartTimerAliveRequest()
         {
             if (!_timerAlive.IsWaiting)
             {
+                _timerAlive.Timeout = FIRST_THREE_SECONDS;
                 while (_NetStream != null)
                 {
                     if (!_timerAlive.Wait())
@@ -70,12 +71,12 @@ namespace PMSLinkLibrary
 
         }
         /// <summary>
-        /// The timer is returned to its short first timeout, so a reconnect checks quickly again.
+        /// Wakes the alive loop so that it ends; a reconnect starts it again with the short first
+        /// timeout, so it checks quickly again.
         /// </summary>
         public override bool CloseConnection()
         {
             ResetTimerCheckAlive();
-            _timerAlive.Timeout = FIRST_THREE_SECONDS;
             return base.CloseConnection();
         }
 

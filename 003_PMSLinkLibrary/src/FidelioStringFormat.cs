@@ -55,7 +55,7 @@ namespace PMSLinkLibrary
       try
       {
         int iStart = 0;
-        int iEnd = 1;
+        int iEnd = sFormatted.Length;
         // Only a buffer starting with STX is scanned; otherwise the whole text is returned as one
         // string, and an empty string throws and is swallowed, giving an empty list.
         if (FidelioControlBytes.Begin == sFormatted[iStart])

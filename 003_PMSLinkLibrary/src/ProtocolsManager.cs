@@ -325,8 +325,9 @@ namespace PMSLinkLibrary
 						PMSLinkEventLog.Write(msgLog, EventLogEntryType.SuccessAudit);
 						_timerStartConnectionGenericPMSLink.Stop();
 						_syncGenericPMSOperation.IsWaiting = false;
-						// The generic PMS connection also starts the call database watcher, which
-						// is the same role LinkAlive has for Fidelio.
+						// The generic PMS connection also starts the wake-up resend timer and the
+						// call database watcher, which is the same role LinkAlive has for Fidelio.
+						StartTimerCheckWakeUp();
 						EnableOtherConnections();
 					}
 					break;
@@ -475,7 +476,7 @@ namespace PMSLinkLibrary
 					}
 
 					PMSLinkEventLog.Write(clsResourcePMSLink.GetString("IDS_LOG_FIDELIO_RESEND_WAKEUP")); //Resend wakeup
-					SuccessInvio = SendToGarlaVel(TextToSend);
+					SuccessInvio = SendToPMSGeneric(TextToSend);
 					if (SuccessInvio)
 					{
 						_lstWakeUpResult.List.RemoveAt(0);
@@ -1808,6 +1809,7 @@ namespace PMSLinkLibrary
 
 			foreach (string strFidelioCurr in lstFidelioString)
 			{
+				sObjRoomFidelio = string.Empty;
 				RecordID = GarlaVelFieldTypes.RecordID.ConvertStringToEnum(strFidelioCurr);
 				switch (RecordID)
 				{
@@ -1838,6 +1840,7 @@ namespace PMSLinkLibrary
 					case GarlaVelFieldTypes.RecordID.enCode.UnLock:
 					case GarlaVelFieldTypes.RecordID.enCode.GuestChange:
 					case GarlaVelFieldTypes.RecordID.enCode.SetWakeup:
+					case GarlaVelFieldTypes.RecordID.enCode.DelWakeup:
 					case GarlaVelFieldTypes.RecordID.enCode.RoomStatus:
 					case GarlaVelFieldTypes.RecordID.enCode.RoomInfo:
 					case GarlaVelFieldTypes.RecordID.enCode.Ok:
@@ -1856,10 +1859,10 @@ namespace PMSLinkLibrary
 					{
 						if (wakeupRes)
 						{
-							// When a wake-up result cannot be forwarded, it is stored and written
-							// to disk. The wake-up timer later resends entries from the head of
-							// this list.
-							_lstWakeUpResult.List.Add(sObjRoomFidelio);
+							// When a wake-up result cannot be forwarded, the GarlaVel line is
+							// stored and written to disk. The wake-up timer later resends entries
+							// from the head of this list.
+							_lstWakeUpResult.List.Add(strFidelioCurr);
 							_lstWakeUpResult.Serialize();
 							wakeupRes = false;
 						}
@@ -1969,14 +1972,18 @@ namespace PMSLinkLibrary
 		{
 			GarlaVelFieldTypes.RecordID.enCode objRecordID;
 			objRecordID = GarlaVelFieldTypes.RecordID.ConvertStringToEnum(GarlaVelSend);
+			// Nothing has come from Fidelio yet, so there is nothing to answer.
+			if (_objLastFidelioSend == null)
+				return string.Empty;
 			Type objType = _objLastFidelioSend.GetType();
 
 			string sObjRoomFidelio = string.Empty;
-			// Only a failed SetWakeup produces an answer, RequestDenied. Any other failed command
-			// returns an empty string, and the caller sends nothing to Fidelio.
+			// Only a failed SetWakeup or DelWakeup produces an answer, RequestDenied. Any other
+			// failed command returns an empty string, and the caller sends nothing to Fidelio.
 			switch (objRecordID)
 			{
 				case GarlaVelFieldTypes.RecordID.enCode.SetWakeup:
+				case GarlaVelFieldTypes.RecordID.enCode.DelWakeup:
 					FidelioClass.Wakeup.Answer objWUPAnswer = new FidelioClass.Wakeup.Answer();
 					FidelioClass.Wakeup.Request objWUPObj;
 					FidelioClass.Wakeup.Clear objWUPClear;
@@ -2477,6 +2484,7 @@ namespace PMSLinkLibrary
 						if (!string.IsNullOrEmpty(NewRoomLock))
 						{
 							RoomOperationLists.LockUnlockCommad.NewGarlaVelCommand = NewRoomLock;
+							RoomOperationLists.LockUnlockCommad.IsLockCommand = true;
 						}
 						break;
 					case enHistoryRoomOperation.Unlock:
@@ -2486,6 +2494,7 @@ namespace PMSLinkLibrary
 						if (!string.IsNullOrEmpty(NewRoomUnLock))
 						{
 							RoomOperationLists.LockUnlockCommad.NewGarlaVelCommand = NewRoomUnLock;
+							RoomOperationLists.LockUnlockCommad.IsLockCommand = false;
 						}
 						break;
 					case enHistoryRoomOperation.WakeUp_Insert:

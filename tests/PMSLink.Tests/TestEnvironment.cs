@@ -31,5 +31,40 @@ namespace PMSLink.Tests
             Init();
             File.Delete(PMSLink_Settings.ConfigFullPath);
         }
+
+        /// <summary>
+        /// Removes the saved commands, saved wake-up results and room history of earlier links.
+        /// </summary>
+        public static void ClearLinkFiles()
+        {
+            Init();
+            File.Delete(BesideProgram("GarlaVelCommandList.xml"));
+            File.Delete(BesideProgram("WakeUpResultList.xml"));
+            File.Delete(BesideProgram("FidelioHistoryRoomCheckIn.xml"));
+        }
+
+        /// <summary>
+        /// Sets up and starts the link as TheService.LoadConfig does, on 127.0.0.1.
+        /// </summary>
+        public static ProtocolsManager StartLink(bool bGeneric, int iPmsPort, int iGarlaVelPort, bool bFidelioOwnCallCharge = false, string sAccessDatabase = null)
+        {
+            ProtocolsManager oManager = new ProtocolsManager();
+            oManager.SetAsGenericPMSLink = bGeneric;
+            oManager.InitGarlaVel("127.0.0.1", iGarlaVelPort);
+            if (!bGeneric)
+            {
+                oManager.InitFidelio("127.0.0.1", iPmsPort, bFidelioOwnCallCharge);
+            }
+            else
+            {
+                oManager.InitGenericPMSLink("127.0.0.1", iPmsPort);
+            }
+            if (sAccessDatabase != null)
+            {
+                oManager.CreateConnectionString_Access(sAccessDatabase);
+            }
+            oManager.StartManager(true);
+            return oManager;
+        }
     }
 }
