@@ -71,19 +71,24 @@ namespace PMSLinkLibrary
 
         }
         /// <summary>
-        /// Wakes the alive loop so that it ends; a reconnect starts it again with the short first
-        /// timeout, so it checks quickly again.
+        /// Closes the stream, then wakes the alive loop so that it ends; a reconnect starts it
+        /// again with the short first timeout, so it checks quickly again.
         /// </summary>
         public override bool CloseConnection()
         {
+            bool bClosed = base.CloseConnection();
             ResetTimerCheckAlive();
-            return base.CloseConnection();
+            return bClosed;
         }
 
+        /// <summary>
+        /// The alive loop is woken before the read is handled: a read that closes the connection
+        /// leads to a reconnect, whose new loop must not be woken by this read.
+        /// </summary>
         public override void DoReadCallBack(IAsyncResult ar)
         {
-            base.DoReadCallBack(ar);
             ResetTimerCheckAlive(); //Because Fidelio is sending me something 
+            base.DoReadCallBack(ar);
         }
 
         /// <summary>

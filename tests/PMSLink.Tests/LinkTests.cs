@@ -10,6 +10,7 @@ namespace PMSLink.Tests
     /// <summary>
     /// The link between a PMS and GarlaVel, both stood up here on 127.0.0.1.
     /// </summary>
+    [Collection("Links")]
     public class LinkTests : IDisposable
     {
         private const string STX = "\x02";
