@@ -13,6 +13,19 @@ namespace PMSLink.Tests
     {
         public static readonly string OutputDir = Path.GetDirectoryName(typeof(TestEnvironment).Assembly.Location);
 
+        /// <summary>
+        /// The database of the ODBC data source "PMSLinkCalls" that the tests name.
+        /// </summary>
+        public static readonly string DataSourceDatabase = Path.Combine(OutputDir, "calls-dsn.db");
+
+        static TestEnvironment()
+        {
+            // unixODBC reads its data sources once, at its first use in the process.
+            string sOdbcIni = Path.Combine(OutputDir, "odbc-test.ini");
+            File.WriteAllText(sOdbcIni, "[PMSLinkCalls]\nDriver=SQLite3\nDatabase=" + DataSourceDatabase + "\n");
+            Environment.SetEnvironmentVariable("ODBCINI", sOdbcIni);
+        }
+
         public static void Init()
         {
             clsResourcePMSLink.ResourcePath = OutputDir;
@@ -46,7 +59,7 @@ namespace PMSLink.Tests
         /// <summary>
         /// Sets up and starts the link as TheService.LoadConfig does, on 127.0.0.1.
         /// </summary>
-        public static ProtocolsManager StartLink(bool bGeneric, int iPmsPort, int iGarlaVelPort, bool bFidelioOwnCallCharge = false, string sAccessDatabase = null)
+        public static ProtocolsManager StartLink(bool bGeneric, int iPmsPort, int iGarlaVelPort, bool bFidelioOwnCallCharge = false, string sAccessDatabase = null, string sSqlDsn = null)
         {
             ProtocolsManager oManager = new ProtocolsManager();
             oManager.SetAsGenericPMSLink = bGeneric;
@@ -62,6 +75,10 @@ namespace PMSLink.Tests
             if (sAccessDatabase != null)
             {
                 oManager.CreateConnectionString_Access(sAccessDatabase);
+            }
+            if (sSqlDsn != null)
+            {
+                oManager.CreateConnectionString_SQL(sSqlDsn, "localhost", "blues", "secret");
             }
             oManager.StartManager(true);
             return oManager;
