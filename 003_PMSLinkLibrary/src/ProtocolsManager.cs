@@ -484,7 +484,7 @@ namespace PMSLinkLibrary
 					}
 				}
 				// The timer is re-armed only after a failed send. An empty list or a full success
-				// leaves it stopped until the next LinkAlive.
+				// leaves it stopped until the generic PMS connects again.
 				if (!SuccessInvio)
 				{
 					StartTimerCheckWakeUp();

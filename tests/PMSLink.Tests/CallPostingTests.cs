@@ -12,19 +12,12 @@ namespace PMSLink.Tests
     /// Calls in a stand-in call database become postings for the PMS.
     /// </summary>
     [Collection("Links")]
-    public class CallPostingTests : IDisposable
+    public class CallPostingTests : PeerTests
     {
-        private const string STX = "\x02";
-        private const string ETX = "\x03";
-
-        private FakePeer _pms = new FakePeer();
-        private FakePeer _garlaVel = new FakePeer();
         private string _database = Path.Combine(TestEnvironment.OutputDir, "calls-" + Guid.NewGuid().ToString("N") + ".db");
 
         public CallPostingTests()
         {
-            TestEnvironment.ClearSettings();
-            TestEnvironment.ClearLinkFiles();
             PMSLink_Settings.MaxIpkid = 10;
             PMSLink_Settings.pSharp = 41;
             foreach (string sStatement in File.ReadAllText(Path.Combine(TestEnvironment.OutputDir, "Chiamate.sql")).Split(';'))
@@ -38,12 +31,6 @@ namespace PMSLink.Tests
             AddCall(11, "O", "201", "0612345678", "10:15:00", "00:02:15", 1.25, "Nazionali");
             AddCall(12, "I", "201", "0298765432", "10:20:00", "00:05:00", 0, "Nazionali");
             AddCall(13, "O", "202", "3351234567", "10:30:05", "00:00:40", 0.8, "Cellulari");
-        }
-
-        public void Dispose()
-        {
-            _pms.Dispose();
-            _garlaVel.Dispose();
         }
 
         private void Execute(string sSql)

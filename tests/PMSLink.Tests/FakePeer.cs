@@ -122,4 +122,29 @@ namespace PMSLink.Tests
             Disconnect();
         }
     }
+
+    /// <summary>
+    /// Tests of a link between a PMS and GarlaVel, both stood up here on 127.0.0.1; the files
+    /// and settings of earlier links are cleared first.
+    /// </summary>
+    public abstract class PeerTests : IDisposable
+    {
+        protected const string STX = "\x02";
+        protected const string ETX = "\x03";
+
+        internal FakePeer _pms = new FakePeer();
+        internal FakePeer _garlaVel = new FakePeer();
+
+        protected PeerTests()
+        {
+            TestEnvironment.ClearSettings();
+            TestEnvironment.ClearLinkFiles();
+        }
+
+        public void Dispose()
+        {
+            _pms.Dispose();
+            _garlaVel.Dispose();
+        }
+    }
 }

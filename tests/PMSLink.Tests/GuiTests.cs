@@ -103,7 +103,6 @@ namespace PMSLink.Tests
             finally
             {
                 File.Delete(sIni);
-                System.Threading.Thread.Sleep(4000);
                 ServiceTests.RunService("-stop");
                 ServiceTests.RunService("-uninstall");
             }
@@ -259,18 +258,22 @@ namespace PMSLink.Tests
                     Assert.True(oStartStop.Enabled);
                     oStartStop.PerformClick();
                     string sStarted = clsResourcePMSLink.GetString("IDS_LOG_ONSTART");
-                    // The service finds no licence; the next status check offers to register.
+                    DateTime dStopped = DateTime.MaxValue;
+                    // The service finds no licence and stops; the next status check offers to
+                    // register.
                     GuiSteps.Run(null,
                         () => GuiSteps.AnswerMessageBox(clsResourcePMSLink.GetString("IDS_LOG_PMSLINKPROTECTIONERROR"), "Yes"),
                         () => GuiSteps.AnswerMessageBox(clsResourcePMSLink.GetString("IDS_LOG_PMSLINK_NEEDBLUESUPDATE"), "Yes"),
                         () => GuiSteps.AnswerMessageBox(clsResourcePMSLink.GetString("IDS_MSG_ERRORE_MANCA_PROG"), "OK"),
-                        () => oStartStop.Text == clsResourcePMSLink.GetString("IDS_LBL_MENUITEM_STARTSTOP_INTERROMPI"));
+                        () =>
+                        {
+                            dStopped = DateTime.Now;
+                            return !new ServiceManager().IsServiceRunning();
+                        },
+                        () => DateTime.Now > dStopped.AddSeconds(6));
                     Assert.Contains(ServiceTests.EventLogMessages(), m => m.Contains(sStarted));
-                    Assert.Equal(Color.FromArgb(0, 160, 0).ToArgb(), IconColour(oGui).ToArgb());
-
-                    System.Threading.Thread.Sleep(4000);
-                    oStartStop.PerformClick();
-                    Assert.False(new ServiceManager().IsServiceRunning());
+                    Assert.Equal(clsResourcePMSLink.GetString("IDS_LBL_MENUITEM_STARTSTOP_AVVIA"), oStartStop.Text);
+                    Assert.Equal(Color.FromArgb(200, 0, 0).ToArgb(), IconColour(oGui).ToArgb());
                 }
             }
             finally

@@ -11,26 +11,8 @@ namespace PMSLink.Tests
     /// The link between a PMS and GarlaVel, both stood up here on 127.0.0.1.
     /// </summary>
     [Collection("Links")]
-    public class LinkTests : IDisposable
+    public class LinkTests : PeerTests
     {
-        private const string STX = "\x02";
-        private const string ETX = "\x03";
-
-        private FakePeer _pms = new FakePeer();
-        private FakePeer _garlaVel = new FakePeer();
-
-        public LinkTests()
-        {
-            TestEnvironment.ClearSettings();
-            TestEnvironment.ClearLinkFiles();
-        }
-
-        public void Dispose()
-        {
-            _pms.Dispose();
-            _garlaVel.Dispose();
-        }
-
         private void StartFidelioLink()
         {
             TestEnvironment.StartLink(false, _pms.Port, _garlaVel.Port);

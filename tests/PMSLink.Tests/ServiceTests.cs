@@ -112,9 +112,8 @@ namespace PMSLink.Tests
                 RunService("-start");
                 string sStopped = clsResourcePMSLink.GetString("IDS_LOG_ONSTOP");
                 Assert.True(WaitFor(() => EventLogMessages().Any(m => m.Contains(sStopped)), 30));
-                // OnStop waits 3 s after LinkEnd, and mono-service takes signals only once OnStart
-                // has returned.
-                Thread.Sleep(4000);
+                // Its process ends once OnStop has sent LinkEnd and waited 3 s.
+                Assert.True(WaitFor(() => !new ServiceManager().IsServiceRunning(), 10));
 
                 string[] lstMessages = EventLogMessages();
                 Assert.Contains(lstMessages, m => m.Contains(clsResourcePMSLink.GetString("IDS_LOG_ONSTART")));
@@ -130,7 +129,6 @@ namespace PMSLink.Tests
                 RunService("-stop");
                 RunService("-uninstall");
             }
-            Assert.False(new ServiceManager().IsServiceRunning());
         }
     }
 }
