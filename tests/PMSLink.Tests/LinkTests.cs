@@ -198,7 +198,7 @@ namespace PMSLink.Tests
         }
 
         [Fact]
-        public void WakeupResultSavedWhilePmsIsDownReachesItLater()
+        public void WakeupResultSavedWhilePmsIsDownReachesItWhenItReconnects()
         {
             int iPmsPort = FakePeer.FreePort();
             TestEnvironment.StartLink(false, iPmsPort, _garlaVel.Port);
@@ -207,15 +207,17 @@ namespace PMSLink.Tests
             Thread.Sleep(1000);
             Assert.Contains("WA|DA261215|TI063000|RN105|ASOK|", File.ReadAllText(TestEnvironment.BesideProgram("WakeUpResultList.xml")));
 
-            // After a restart of the link, the saved result goes out once the handshake is done.
-            TestEnvironment.StartLink(false, _pms.Port, _garlaVel.Port);
-            _pms.Accept();
-            Handshake(_pms);
-            _pms.WaitFor(STX + "WA|DA261215|TI063000|RN105|ASOK|" + ETX, 5);
+            // The link tries again every 30 s; the saved result goes out once the handshake is done.
+            using (FakePeer oPms = new FakePeer(iPmsPort))
+            {
+                oPms.Accept(40);
+                Handshake(oPms);
+                oPms.WaitFor(STX + "WA|DA261215|TI063000|RN105|ASOK|" + ETX, 5);
+            }
         }
 
         [Fact]
-        public void GenericWakeupResultSavedWhilePmsIsDownReachesItLater()
+        public void GenericWakeupResultSavedWhilePmsIsDownReachesItWhenItReconnects()
         {
             int iPmsPort = FakePeer.FreePort();
             TestEnvironment.StartLink(true, iPmsPort, _garlaVel.Port);
@@ -223,9 +225,11 @@ namespace PMSLink.Tests
             _garlaVel.Send("WAKEUPRES\t106\t2026-12-15\t06:45\tOK\r\n");
             Thread.Sleep(1000);
 
-            TestEnvironment.StartLink(true, _pms.Port, _garlaVel.Port);
-            _pms.Accept();
-            _pms.WaitFor("WAKEUPRES\t106\t2026-12-15\t06:45\tOK\r\n", 5);
+            using (FakePeer oPms = new FakePeer(iPmsPort))
+            {
+                oPms.Accept(40);
+                oPms.WaitFor("WAKEUPRES\t106\t2026-12-15\t06:45\tOK\r\n", 5);
+            }
         }
     }
 }
