@@ -28,8 +28,6 @@ namespace System.ServiceProcess
             using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(ServicesKey + ServiceName))
             {
                 oKey.SetValue("ImagePath", Context.Parameters["assemblypath"]);
-                oKey.SetValue("Description", Description ?? string.Empty);
-                oKey.SetValue("Start", (int)StartType);
             }
             base.Install(stateSaver);
         }
