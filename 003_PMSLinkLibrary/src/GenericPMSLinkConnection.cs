@@ -63,6 +63,22 @@ namespace PMSLinkLibrary
             }
         }
 
+        public override void ConnectCallback(System.IAsyncResult ar)
+        {
+            base.ConnectCallback(ar);
+            System.Net.Sockets.TcpClient t = (System.Net.Sockets.TcpClient)ar.AsyncState;
+            if (t.Client != null && t.Connected)
+                StartTimerAliveRequest();
+        }
+        /// <summary>
+        /// Closes the stream, then wakes the alive loop so that it ends without a notice.
+        /// </summary>
+        public override bool CloseConnection()
+        {
+            bool bClosed = base.CloseConnection();
+            ResetTimerCheckAlive();
+            return bClosed;
+        }
 
     }
 }

@@ -435,6 +435,7 @@ namespace PMSLinkLibrary
 					StringManager_FromBluesWatcherOthers(Text);
 					break;
 				case enInterfaceProtocol.GenericPMSLink:
+					_genericPMLinkConnection.ResetTimerCheckAlive();
 					if (!StringManager_GenericPMSLinkToOthers(Text))
 					{
 						string msgLog = clsResourcePMSLink.GetString("IDS_LOG_GENERIC_CONNECTIONERROR") + Text;

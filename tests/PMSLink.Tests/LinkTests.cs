@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using PMSLinkLibrary;
@@ -177,6 +179,33 @@ namespace PMSLink.Tests
             _garlaVel.Send("OK\r\nDELWAKEUP\t301\t2026-12-15\t07:00\r\nROOMEQUIP\t301\t\tYes\tNo\t3\r\n");
             _pms.WaitFor("ROOMEQUIP\t301\t\tYes\tNo\t3\r\n");
             Assert.Equal("OK\r\nDELWAKEUP\t301\t2026-12-15\t07:00\r\nROOMEQUIP\t301\t\tYes\tNo\t3\r\n", _pms.Received);
+        }
+
+        [Fact]
+        public void GenericPmsSilenceIsLoggedButNotALineEveryTwoSeconds()
+        {
+            string sNotice = clsResourcePMSLink.GetString("IDS_LOG_GENERIC_NEEDALIVECHECK");
+            Func<int> fNotices = () => EventLog.Exists("Zenvilix") ? ServiceTests.EventLogMessages().Count(m => m.Contains(sNotice)) : 0;
+            int iNotices = fNotices();
+            TestEnvironment.StartLink(true, _pms.Port, _garlaVel.Port);
+            _pms.Accept();
+            Assert.True(ServiceTests.WaitFor(() => fNotices() > iNotices, 8), "no notice after 8 s of silence");
+            // The closed link ends its alive loop without a notice, and does not reconnect.
+            _pms.Dispose();
+
+            using (FakePeer oPms = new FakePeer())
+            using (FakePeer oGarlaVel = new FakePeer())
+            {
+                TestEnvironment.StartLink(true, oPms.Port, oGarlaVel.Port);
+                oPms.Accept();
+                iNotices = fNotices();
+                for (int i = 0; i < 4; i++)
+                {
+                    oPms.Send("ROOMEQUIP\t301\t\t\t\t1\r\n");
+                    Thread.Sleep(2000);
+                }
+                Assert.Equal(iNotices, fNotices());
+            }
         }
 
         [Fact]
