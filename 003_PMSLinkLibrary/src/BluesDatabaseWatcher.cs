@@ -159,7 +159,10 @@ namespace PMSLinkLibrary
 
                 if (!ConnectToDB(_ConnectionString))
                 {
-                    string ErrorString = string.Format(clsResourcePMSLink.GetString("IDS_LOG_DATABASEWATCHER_CONNECTIONERROR"), _ConnectionString, m_sLastError);
+                    // The connection string goes to the event log without its password.
+                    System.Data.Common.DbConnectionStringBuilder oLogConnectionString = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = _ConnectionString };
+                    oLogConnectionString.Remove("Password");
+                    string ErrorString = string.Format(clsResourcePMSLink.GetString("IDS_LOG_DATABASEWATCHER_CONNECTIONERROR"), oLogConnectionString.ConnectionString, m_sLastError);
                     PMSLinkEventLog.Write(ErrorString, EventLogEntryType.Error);
                     return false;
                 }
@@ -191,6 +194,8 @@ namespace PMSLinkLibrary
                 { //Se trovo una eccezione forzo la chiusura e la riapertura della connessione
                     //perchè potrebbe essere caduta la connessione. Non informo l'utente.
                     CloseDBConnection();
+                    // Nothing was announced, so the timer is restarted and the next tick tries again.
+                    bSendNewRow = false;
                 }
                 // After new data is announced the timer stays stopped; the receiver must restart
                 // it, normally after advancing the saved maximum.
@@ -303,7 +308,7 @@ namespace PMSLinkLibrary
                 oCmd.CommandText = strCommand;
                 oCmd.CommandType = System.Data.CommandType.Text;
 
-                oCmd.ExecuteReader();
+                oCmd.ExecuteReader().Close();
                 return true;
             }
             catch (Exception err)

@@ -115,6 +115,8 @@ namespace PMSLinkLibrary
             // entered, then call Wait(true) so the flag is not set again.
             _IsWaiting = true;
             _Done = false;
+            // A late SetOK of an earlier wait that timed out may have left the event signaled.
+            _myResetEvent.Reset();
         }
         
         /// <summary>

@@ -946,7 +946,9 @@ namespace PMSLinkLibrary
             // Rounding to cents uses banker's rounding, so 0.125 becomes 0.12 and 0.135 becomes
             // 0.14.
             _Value = Math.Round(value, 2, MidpointRounding.ToEven);
-            double Value2Send = _Value * 100;
+            // The scaled value is rounded again, since hundredths such as 0.29 scale to
+            // 28.999999999999996.
+            double Value2Send = Math.Round(_Value * 100);
             // A value with more than 15 characters once scaled is not rejected here.
             Text = Value2Send.ToString();
           }
@@ -2099,12 +2101,12 @@ namespace PMSLinkLibrary
 
       public class CheckOut : baseGuest
       {
-        public CheckOut() : base("GI")
+        public CheckOut() : base("GO")
         {
 
         }
 
-        public CheckOut(string[] lstFields) : base(lstFields, "GI")
+        public CheckOut(string[] lstFields) : base(lstFields, "GO")
         {
 
         }

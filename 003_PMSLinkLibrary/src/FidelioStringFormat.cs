@@ -398,10 +398,9 @@ namespace PMSLinkLibrary
 
       try
       {
-        // Both tests are on byteArray[0], which cannot equal both 2 and 3, so the else branch
-        // always runs and the framing bytes stay in the string.
+        // A buffer framed by STX and ETX is taken without its framing bytes.
         if (byteArray[0] == FidelioControlBytes.Begin 
-          && byteArray[0] == FidelioControlBytes.End)
+          && byteArray[byteArray.Length - 1] == FidelioControlBytes.End)
         {
           stringarray = System.Text.Encoding.ASCII.GetString(byteArray, 1, byteArray.Length - 2);
         }

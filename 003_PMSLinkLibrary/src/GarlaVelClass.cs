@@ -18,15 +18,13 @@ namespace PMSLinkLibrary
         static string GARLAVEL_DATEFORMAT = "yyyy-MM-dd";
 
         /// <summary>
-        /// Holds a check-in event. The backing fields are static, so every CheckIn instance shares
-        /// the same room, name and language, and the last value set wins across all instances and
-        /// threads.
+        /// Holds a check-in event: room, name and language of this instance.
         /// </summary>
         public class CheckIn
         {
-            internal static string _extensionroomnumber = String.Empty;
-            internal static string _guestname = String.Empty;
-            internal static string _guestlanguage = String.Empty;
+            internal string _extensionroomnumber = String.Empty;
+            internal string _guestname = String.Empty;
+            internal string _guestlanguage = String.Empty;
 
             public string ExtensionRoomNumber
             {
@@ -77,9 +75,8 @@ namespace PMSLinkLibrary
 
 
             /// <summary>
-            /// Optional name and language are left out when empty. An empty name with a set
-            /// language therefore puts the language in the third position, and StringToObject would
-            /// read it back as the guest name.
+            /// Optional name and language are left out when empty; an empty name before a set
+            /// language keeps its empty position, so the language stays in the fourth.
             /// </summary>
             public bool ObjectToString(ref string sCheckInString)
             {
@@ -88,7 +85,7 @@ namespace PMSLinkLibrary
                 sRet = "CHECKIN";
                 sRet += GarlaVelStringFormat.Separator.StringSeparator + _extensionroomnumber;
 
-                if (!string.IsNullOrEmpty(_guestname))
+                if (!string.IsNullOrEmpty(_guestname) || !string.IsNullOrEmpty(_guestlanguage))
                 {
                     sRet += GarlaVelStringFormat.Separator.StringSeparator + _guestname;
                 }
@@ -104,9 +101,8 @@ namespace PMSLinkLibrary
             }
 
             /// <summary>
-            /// Field 0 is the command word and is not checked. Empty fields are removed by the
-            /// split, so a missing field shifts the later ones left by one position. Any exception,
-            /// such as a null input, is reported as false.
+            /// Field 0 is the command word and is not checked. Empty fields keep their positions.
+            /// Any exception, such as a null input, is reported as false.
             /// </summary>
             internal bool StringToObject(string sCheckInString)
             {
@@ -118,9 +114,7 @@ namespace PMSLinkLibrary
                     // Strips the end-of-line control characters first; otherwise they would stay
                     // attached to the last field.
                     sCheckInString = sCheckInString.TrimEnd(new char[] { (char)GarlaVelStringFormat.ControlBytes.CharEnd1, (char)GarlaVelStringFormat.ControlBytes.CharEnd2 });
-                    sSplitInput = sCheckInString.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.RemoveEmptyEntries);
-                    // With RemoveEmptyEntries an empty or separator-only line gives no entries,
-                    // and that is rejected here.
+                    sSplitInput = sCheckInString.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.None);
                     if (sSplitInput.Length == 0)
                     {
                         return false;
@@ -153,12 +147,11 @@ namespace PMSLinkLibrary
         }
 
         /// <summary>
-        /// The extension is static and shared by all CheckOut instances. It can only be set, and it
-        /// keeps its last value until it is overwritten.
+        /// The extension can only be set, and it keeps its last value until it is overwritten.
         /// </summary>
         public class CheckOut
         {
-            internal static string _extensionroomnumber = String.Empty;
+            internal string _extensionroomnumber = String.Empty;
 
             public string ExtensionRoomNumber
             {
@@ -183,14 +176,10 @@ namespace PMSLinkLibrary
             }
         }
 
-        /// <summary>
-        /// Static fields: all Lock instances share one extension and one restriction, and both
-        /// persist between uses.
-        /// </summary>
         public class Lock
         {
-            internal static string _extensionroomnumber = String.Empty;
-            internal static string _restriction = String.Empty;
+            internal string _extensionroomnumber = String.Empty;
+            internal string _restriction = String.Empty;
 
             public string ExtensionRoomNumber
             {
@@ -274,13 +263,12 @@ namespace PMSLinkLibrary
         }
 
         /// <summary>
-        /// The fields are static and shared. Restriction can be set and parsed, but ObjectToString
-        /// never writes it.
+        /// Restriction can be set and parsed, but ObjectToString never writes it.
         /// </summary>
         public class Unlock
         {
-            internal static string _extensionroomnumber = String.Empty;
-            internal static string _restriction = String.Empty;
+            internal string _extensionroomnumber = String.Empty;
+            internal string _restriction = String.Empty;
 
             public string ExtensionRoomNumber
             {
@@ -356,8 +344,7 @@ namespace PMSLinkLibrary
         }
 
         /// <summary>
-        /// Fields here are per instance, unlike the static ones in CheckIn and Lock. Status values
-        /// are stored already in protocol string form through the enum converters.
+        /// Status values are stored already in protocol string form through the enum converters.
         /// </summary>
         public class RoomEquip
         {
@@ -444,9 +431,10 @@ namespace PMSLinkLibrary
                 try
                 {
                     sRoomEquipString = sRoomEquipString.TrimEnd(new char[] { (char)GarlaVelStringFormat.ControlBytes.CharEnd1, (char)GarlaVelStringFormat.ControlBytes.CharEnd2 });
-                    // Uses StringSplitOptions.None, unlike the other parsers, so empty fields keep
-                    // their positions and map to the right members. The Length == 0 check below
-                    // can never be true, since Split always returns at least one element.
+                    // Uses StringSplitOptions.None, as the check-in, guest change and wake-up
+                    // parsers do, so empty fields keep their positions and map to the right
+                    // members. The Length == 0 check below can never be true, since Split always
+                    // returns at least one element.
                     sSplitInput = sRoomEquipString.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.None);
                     if (sSplitInput.Length == 0)
                     {
@@ -486,15 +474,14 @@ namespace PMSLinkLibrary
         }
 
         /// <summary>
-        /// Same layout and the same shared static fields as CheckIn, but with its own set of
-        /// statics. The name/language shift described for CheckIn applies here too.
+        /// Same layout as CheckIn, with the same empty name slot before a language.
         /// </summary>
         public class GuestChange
         {
 
-            internal static string _extensionroomnumber = String.Empty;
-            internal static string _guestname = String.Empty;
-            internal static string _guestlanguage = String.Empty;
+            internal string _extensionroomnumber = String.Empty;
+            internal string _guestname = String.Empty;
+            internal string _guestlanguage = String.Empty;
 
             public string ExtensionRoomNumber
             {
@@ -542,7 +529,7 @@ namespace PMSLinkLibrary
                 sRet = "GUESTCHANGE";
                 sRet += GarlaVelStringFormat.Separator.StringSeparator + _extensionroomnumber;
 
-                if (!string.IsNullOrEmpty(_guestname))
+                if (!string.IsNullOrEmpty(_guestname) || !string.IsNullOrEmpty(_guestlanguage))
                 {
                     sRet += GarlaVelStringFormat.Separator.StringSeparator + _guestname;
                 }
@@ -565,7 +552,7 @@ namespace PMSLinkLibrary
                 try
                 {
                     sGuestChangeString = sGuestChangeString.TrimEnd(new char[] { (char)GarlaVelStringFormat.ControlBytes.CharEnd1, (char)GarlaVelStringFormat.ControlBytes.CharEnd2 });
-                    sSplitInput = sGuestChangeString.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.RemoveEmptyEntries);
+                    sSplitInput = sGuestChangeString.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.None);
                     if (sSplitInput.Length == 0)
                     {
                         return false;
@@ -632,11 +619,9 @@ namespace PMSLinkLibrary
                     if (String.IsNullOrEmpty(_datestring))
                         return oRet;
 
-                    // This parse passes null as the provider, so the current culture is used,
-                    // while the setter formats with the invariant culture. The date pattern uses
-                    // only digits and '-', which limits the effect. On a parse failure the result
-                    // is DateTime.MinValue.
-                    DateTime.TryParseExact(_datestring, GARLAVEL_DATEFORMAT, null, DateTimeStyles.AdjustToUniversal, out oRet);
+                    // Parsed with the invariant culture, as the setter formats it. On a parse
+                    // failure the result is DateTime.MinValue.
+                    DateTime.TryParseExact(_datestring, GARLAVEL_DATEFORMAT, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out oRet);
 
                     return oRet;
                 }
@@ -713,7 +698,7 @@ namespace PMSLinkLibrary
                 try
                 {
                     sSetWakeUp = sSetWakeUp.TrimEnd(new char[] { (char)GarlaVelStringFormat.ControlBytes.CharEnd1, (char)GarlaVelStringFormat.ControlBytes.CharEnd2 });
-                    sSplitInput = sSetWakeUp.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.RemoveEmptyEntries);
+                    sSplitInput = sSetWakeUp.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.None);
                     if (sSplitInput.Length == 0)
                     {
                         return false;
@@ -786,7 +771,7 @@ namespace PMSLinkLibrary
                     if (String.IsNullOrEmpty(_datestring))
                         return oRet;
 
-                    DateTime.TryParseExact(_datestring, GARLAVEL_DATEFORMAT, null, DateTimeStyles.AdjustToUniversal, out oRet);
+                    DateTime.TryParseExact(_datestring, GARLAVEL_DATEFORMAT, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out oRet);
 
                     return oRet;
                 }
@@ -845,7 +830,7 @@ namespace PMSLinkLibrary
                 try
                 {
                     sDelWakeUp = sDelWakeUp.TrimEnd(new char[] { (char)GarlaVelStringFormat.ControlBytes.CharEnd1, (char)GarlaVelStringFormat.ControlBytes.CharEnd2 });
-                    sSplitInput = sDelWakeUp.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.RemoveEmptyEntries);
+                    sSplitInput = sDelWakeUp.Split(new string[] { GarlaVelStringFormat.Separator.StringSeparator }, StringSplitOptions.None);
                     if (sSplitInput.Length == 0)
                     {
                         return false;
@@ -965,7 +950,7 @@ namespace PMSLinkLibrary
                     if (String.IsNullOrEmpty(_datestring))
                         return oRet;
 
-                    DateTime.TryParseExact(_datestring, GARLAVEL_DATEFORMAT, null, DateTimeStyles.AdjustToUniversal, out oRet);
+                    DateTime.TryParseExact(_datestring, GARLAVEL_DATEFORMAT, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out oRet);
 
                     return oRet;
                 }

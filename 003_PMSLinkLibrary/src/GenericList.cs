@@ -47,10 +47,12 @@ namespace PMSLinkLibrary
         {
             try
             {
-                TextWriter Filestream = new StreamWriter(File);
-                XmlSerializer s = new XmlSerializer(myList.GetType());
-                s.Serialize(Filestream, myList);
-                Filestream.Close();
+                using (TextWriter Filestream = new StreamWriter(File))
+                {
+                    XmlSerializer s = new XmlSerializer(myList.GetType());
+                    s.Serialize(Filestream, myList);
+                    Filestream.Close();
+                }
             }
             catch
             {
@@ -71,13 +73,15 @@ namespace PMSLinkLibrary
         {
             try
             {
-                FileStream FS = new FileStream(File, FileMode.Open);
-                // DTDs are refused and no external resolver is set, so the file cannot pull in
-                // outside entities.
-                XmlReader reader = new XmlTextReader(FS) { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
-                XmlSerializer s = new XmlSerializer(myList.GetType());
-                myList = (List<T>)s.Deserialize(reader);
-                FS.Close();
+                using (FileStream FS = new FileStream(File, FileMode.Open))
+                {
+                    // DTDs are refused and no external resolver is set, so the file cannot pull in
+                    // outside entities.
+                    XmlReader reader = new XmlTextReader(FS) { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+                    XmlSerializer s = new XmlSerializer(myList.GetType());
+                    myList = (List<T>)s.Deserialize(reader);
+                    FS.Close();
+                }
             }
             catch
             {

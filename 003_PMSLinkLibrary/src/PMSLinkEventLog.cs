@@ -34,8 +34,8 @@ namespace PMSLinkLibrary
             {
                 if (WatchEventLogPMSLink.MaximumKilobytes != PMSLinkLogMaximumSize)
                     WatchEventLogPMSLink.MaximumKilobytes = PMSLinkLogMaximumSize;
-                if (WatchEventLogPMSLink.OverflowAction != OverflowAction.OverwriteAsNeeded)
-                    WatchEventLogPMSLink.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 30);
+                if (WatchEventLogPMSLink.OverflowAction != OverflowAction.OverwriteOlder)
+                    WatchEventLogPMSLink.ModifyOverflowPolicy(OverflowAction.OverwriteOlder, 30);
             }
             catch (NotSupportedException)
             {
@@ -72,12 +72,14 @@ namespace PMSLinkLibrary
                 if (!EventLog.SourceExists(Source))
                     EventLog.CreateEventSource(Source, Log);
 
-                EventLog eventLog = new EventLog();
-                eventLog.Source = Source;
+                using (EventLog eventLog = new EventLog())
+                {
+                    eventLog.Source = Source;
 
-                // Each entry starts with the name of the entry assembly, followed by a blank line.
-                string msg = Assembly.GetEntryAssembly().GetName().Name + "\n\n" + Message;
-                eventLog.WriteEntry(msg, EntryType);
+                    // Each entry starts with the name of the entry assembly, followed by a blank line.
+                    string msg = Assembly.GetEntryAssembly().GetName().Name + "\n\n" + Message;
+                    eventLog.WriteEntry(msg, EntryType);
+                }
             }
             catch
             {
@@ -131,11 +133,13 @@ namespace PMSLinkLibrary
             }
             catch
             {
-                // On failure, returns without calling PerformLayout, so the grid's layout stays
-                // suspended.
                 return false;
             }
-            dataGridViewLog.PerformLayout();
+            finally
+            {
+                eventLog.Dispose();
+                dataGridViewLog.ResumeLayout();
+            }
             return true;
         }
 
@@ -220,15 +224,17 @@ namespace PMSLinkLibrary
 
             try
             {
-                StreamWriter sw = new StreamWriter(_fileLog, true);
-                // Each line is "#" plus the date, a '|' separator, and the hour only; minutes are
-                // not recorded.
-                String messaggio = "#" + DateTime.Now.Date + "|" + DateTime.Now.Hour +
-                                    "| " + message;
-                sw.WriteLine(messaggio);
-                sw.Flush();
+                using (StreamWriter sw = new StreamWriter(_fileLog, true))
+                {
+                    // Each line is "#" plus the date, a '|' separator, and the hour only; minutes are
+                    // not recorded.
+                    String messaggio = "#" + DateTime.Now.Date + "|" + DateTime.Now.Hour +
+                                        "| " + message;
+                    sw.WriteLine(messaggio);
+                    sw.Flush();
 
-                sw.Close();
+                    sw.Close();
+                }
             }
             catch (Exception)
             {

@@ -8,11 +8,7 @@ namespace PMSLinkLibrary
 	 /// </summary>
 	 public class PmsLinkFileLog : ILog
 	{
-        /// <summary>
-        /// The logger is static, so every new instance replaces the one all instances share, and
-        /// the last file set wins.
-        /// </summary>
-        private static TlcLog _tlcLog;
+        private TlcLog _tlcLog;
 
         public PmsLinkFileLog()
         {

@@ -480,8 +480,11 @@ namespace PMSLinkLibrary
 					SuccessInvio = SendToPMSGeneric(TextToSend);
 					if (SuccessInvio)
 					{
-						_lstWakeUpResult.List.RemoveAt(0);
-						_lstWakeUpResult.Serialize();
+						lock (_lstWakeUpResult)
+						{
+							_lstWakeUpResult.List.RemoveAt(0);
+							_lstWakeUpResult.Serialize();
+						}
 					}
 				}
 				// The timer is re-armed only after a failed send. An empty list or a full success
@@ -525,8 +528,11 @@ namespace PMSLinkLibrary
 					SuccessInvio = SendToFidelio(TextToSend);
 					if (SuccessInvio)
 					{
-						_lstWakeUpResult.List.RemoveAt(0);
-						_lstWakeUpResult.Serialize();
+						lock (_lstWakeUpResult)
+						{
+							_lstWakeUpResult.List.RemoveAt(0);
+							_lstWakeUpResult.Serialize();
+						}
 					}
 				}
 				if (!SuccessInvio)
@@ -1044,10 +1050,7 @@ namespace PMSLinkLibrary
 						{
 							if (IsGuestShareFlag(objBase))
 							{
-								// Unlike the other guest records, a shared-guest name change
-								// returns from the whole method. Commands already collected from
-								// earlier frames in the same read are therefore not sent.
-								return false;
+								break;
 							}
 							string sObjRoomFidelio = FidelioToGarlaVel_GuestChangeName(objBase);
 							lstGarlaVelString.Add(sObjRoomFidelio);
@@ -1863,8 +1866,11 @@ namespace PMSLinkLibrary
 							// When a wake-up result cannot be forwarded, the GarlaVel line is
 							// stored and written to disk. The wake-up timer later resends entries
 							// from the head of this list.
-							_lstWakeUpResult.List.Add(strFidelioCurr);
-							_lstWakeUpResult.Serialize();
+							lock (_lstWakeUpResult)
+							{
+								_lstWakeUpResult.List.Add(strFidelioCurr);
+								_lstWakeUpResult.Serialize();
+							}
 							wakeupRes = false;
 						}
 						return false;
@@ -1879,8 +1885,11 @@ namespace PMSLinkLibrary
 						{
 							if (wakeupRes)
 							{
-								_lstWakeUpResult.List.Add(sObjRoomFidelio);
-								_lstWakeUpResult.Serialize();
+								lock (_lstWakeUpResult)
+								{
+									_lstWakeUpResult.List.Add(sObjRoomFidelio);
+									_lstWakeUpResult.Serialize();
+								}
 								wakeupRes = false;
 							}
 							return false;
@@ -2538,7 +2547,7 @@ namespace PMSLinkLibrary
 				return string.Empty;
 			}
 
-			Command.ExtensionRoomNumber = newRoomNumber;
+			Command.ExtensionRoomNumber = AssocRoomExtension.GetExtensionNumber(newRoomNumber);
 			string strCommand = string.Empty;
 			if (!Command.ObjectToString(ref strCommand))
 			{
@@ -2556,7 +2565,7 @@ namespace PMSLinkLibrary
 				return string.Empty;
 			}
 
-			Command.ExtensionRoomNumber = newRoomNumber;
+			Command.ExtensionRoomNumber = AssocRoomExtension.GetExtensionNumber(newRoomNumber);
 			string strCommand = string.Empty;
 			if (!Command.ObjectToString(ref strCommand))
 			{
@@ -2574,7 +2583,7 @@ namespace PMSLinkLibrary
 				return string.Empty;
 			}
 
-			Command.ExtensionRoomNumber = newRoomNumber;
+			Command.ExtensionRoomNumber = AssocRoomExtension.GetExtensionNumber(newRoomNumber);
 			string strCommand = string.Empty;
 			if (!Command.ObjectToString(ref strCommand))
 			{

@@ -84,6 +84,8 @@ namespace PMSLinkLibrary
             catch (Exception e)
             {
                 Console.WriteLine("Connection Exception during BeginConnect on {0}, Message: {1}", _sServerDescription, e.Message);
+                // The client that did not start is dropped, so a later Start tries again.
+                Stop();
                 return false;
             }
             return true;
@@ -124,6 +126,10 @@ namespace PMSLinkLibrary
         /// </summary>
         public virtual void DoReadCallBack(IAsyncResult ar)
         {
+            // A read of a connection that has been closed since ends here, and leaves the
+            // connection opened after it alone.
+            if (ar.AsyncState != _NetStream)
+                return;
             try
             {
                 #region lettura
@@ -171,8 +177,6 @@ namespace PMSLinkLibrary
             }
             catch (ObjectDisposedException o)
             {
-                // A read still pending when Stop closes the stream ends here, which can send a
-                // second close notice after a normal Stop.
                 Stop();
                 SendMessage(MessageConnectionClosed,
                      _sServerDescription + " DoReadCallBack ObjectDisposedException, Message description: " + o.Message);

@@ -1,6 +1,7 @@
 using System;
 using System.Data.Odbc;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using PMSLinkLibrary;
@@ -98,6 +99,20 @@ namespace PMSLink.Tests
             _pms.WaitFor(STX + "PS|DA261214|TI103005|DD3351234567|PTT|RN202|TA0|P#0043|");
             _pms.Send(STX + "PA|RN202|P#0043|ASOK|DA261214|TI103100|" + ETX);
             Thread.Sleep(500);
+        }
+
+        [Fact]
+        public void SqlServerConnectionErrorIsLoggedWithoutThePassword()
+        {
+            string sError = clsResourcePMSLink.GetString("IDS_LOG_DATABASEWATCHER_CONNECTIONERROR").Split('(')[0];
+            PMSLinkEventLog.ClearLog();
+            TestEnvironment.StartLink(false, _pms.Port, _garlaVel.Port, false, null, "NoSuchDataSource");
+            _pms.Accept();
+            LinkTests.Handshake(_pms);
+            Assert.True(ServiceTests.WaitFor(() => ServiceTests.EventLogMessages().Any(m => m.Contains(sError)), 20), "no connection error logged");
+            string sLogged = ServiceTests.EventLogMessages().First(m => m.Contains(sError));
+            Assert.Contains("NoSuchDataSource", sLogged);
+            Assert.DoesNotContain("secret", sLogged);
         }
 
         [Fact]

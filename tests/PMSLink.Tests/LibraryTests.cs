@@ -50,6 +50,8 @@ namespace PMSLink.Tests
             string sFile = Path.Combine(TestEnvironment.OutputDir, "filelog-test.log");
             File.Delete(sFile);
             PmsLinkFileLog oLog = new PmsLinkFileLog(sFile);
+            // A second logger, on another file, leaves the first one on its own.
+            new PmsLinkFileLog(Path.Combine(TestEnvironment.OutputDir, "filelog-other.log"));
             ((ZenvilixLibrary.ILog)oLog).WriteLog("first message");
             Assert.True(oLog.LogException(new InvalidOperationException("broken link")));
 

@@ -93,6 +93,12 @@ namespace PMSLink.Tests
                 + "ROOMEQUIP\t103\t\t\t\t1\r\n"
                 + "SETWAKEUP\t103\t2026-12-15\t07:30\r\n"
                 + "DELWAKEUP\t103\t2026-12-15\t07:30\r\n", sCommands);
+
+            // A shared guest's name change skips only itself, not the rest of its read.
+            _pms.Send(STX + "GI|RN105|GNNeri|DA261214|TI120000|" + ETX
+                + STX + "GC|RN105|G#15|GNBlu|GSY|DA261214|TI120000|" + ETX
+                + STX + "GO|RN105|DA261214|TI130000|" + ETX);
+            Assert.EndsWith("CHECKIN\t105\tNeri\r\nCHECKOUT\t105\r\n", _garlaVel.WaitFor("CHECKOUT\t105\r\n"));
         }
 
         [Fact]
