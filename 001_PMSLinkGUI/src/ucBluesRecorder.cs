@@ -229,16 +229,17 @@ namespace PMSLinkGUI
         //---------------------------------------------------------------------
         private void ucGarlaVel_Load(object sender, EventArgs e)
         {
-            // An empty or loopback address selects this PC. Any other value goes into the IP box,
-            // whose TextChanged stores it back and re-runs EnableNext.
-            if ((ServerGarlaVel == "127.0.0.1") || (ServerGarlaVel == String.Empty))
+            // A missing, empty or loopback address selects this PC. Any other value goes into the
+            // IP box, whose TextChanged stores it back and re-runs EnableNext.
+            if ((ServerGarlaVel == "127.0.0.1") || String.IsNullOrEmpty(ServerGarlaVel))
             {
                 radioButtonBluesRecorderThisPc.Checked = true;
             }
             else
             {
-                radioButtonBluesRecorderAnotherPC.Checked = true;
+                // The box is filled first, since checking another PC takes the address from it.
                 textBoxBluesRecorder_IP.Text = ServerGarlaVel;
+                radioButtonBluesRecorderAnotherPC.Checked = true;
             }
             // The checkbox starts unchecked, so no CheckedChanged fires unless UseRecorder was
             // changed. Calling the handler here makes the panel match the current state.
@@ -274,6 +275,9 @@ namespace PMSLinkGUI
             {
                 // Focus is set after EnableTextBoxIp because a disabled box cannot take focus.
                 this.textBoxBluesRecorder_IP.Focus();
+                // Choosing another PC again takes the address the IP box still holds.
+                ServerGarlaVel = textBoxBluesRecorder_IP.Text;
+                EnableNext();
             }
         }
 

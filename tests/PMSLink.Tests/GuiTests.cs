@@ -167,6 +167,7 @@ namespace PMSLink.Tests
         [Fact]
         public void NextIsOffForAnInvalidAddressOrAnEmptyPort()
         {
+            PMSLink_Settings.GarlaVel_IP = "127.0.0.5";
             using (PMSLinkWizard oForm = new PMSLinkWizard())
             {
                 oForm.Show();
@@ -174,6 +175,26 @@ namespace PMSLink.Tests
                 ucIPAddess oAddress = GuiSteps.Find<ucIPAddess>(oForm, "textBox_FidelioIP");
                 NumericTextBox oPort = GuiSteps.Find<NumericTextBox>(oForm, "textBoxFidelio_Port");
                 Click(oWizard, "buttonNext");
+
+                // The recorder on another PC: choosing it again after this PC takes back the
+                // address in its box, and checks it again.
+                ucBluesRecorder oRecorder = GuiSteps.Find<ucBluesRecorder>(oForm, "userControlGarlaVelPage");
+                RadioButton oThisPc = GuiSteps.Find<RadioButton>(oForm, "radioButtonBluesRecorderThisPc");
+                RadioButton oAnotherPc = GuiSteps.Find<RadioButton>(oForm, "radioButtonBluesRecorderAnotherPC");
+                ucIPAddess oRecorderAddress = GuiSteps.Find<ucIPAddess>(oForm, "textBoxBluesRecorder_IP");
+                Assert.True(oAnotherPc.Checked);
+                oThisPc.Checked = true;
+                Assert.Equal("127.0.0.1", oRecorder.ServerGarlaVel);
+                oAnotherPc.Checked = true;
+                Assert.Equal("127.0.0.5", oRecorder.ServerGarlaVel);
+                oRecorderAddress.Text = "127.0.0";
+                oThisPc.Checked = true;
+                Assert.True(oWizard.NextEnabled);
+                oAnotherPc.Checked = true;
+                Assert.False(oWizard.NextEnabled);
+                oRecorderAddress.Text = "127.0.0.5";
+                Assert.True(oWizard.NextEnabled);
+
                 Click(oWizard, "buttonNext");
                 Click(oWizard, "buttonNext");
                 Assert.Equal("wizardPage3_Fidelio", Page(oWizard));
