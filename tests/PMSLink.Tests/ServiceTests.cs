@@ -100,7 +100,8 @@ namespace PMSLink.Tests
             TestEnvironment.ClearSettings();
             PMSLink_Settings.Fidelio_IP = "127.0.0.1";
             PMSLink_Settings.Fidelio_Port = "1";
-            PMSLink_Settings.GarlaVel_Port = "1";
+            // A port above 32767 is a port too.
+            PMSLink_Settings.GarlaVel_Port = "40001";
             PMSLinkEventLog.ClearLog();
             using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(@"Software\ZENVILIX\PMSLINK"))
             {
@@ -117,7 +118,7 @@ namespace PMSLink.Tests
 
                 string[] lstMessages = EventLogMessages();
                 Assert.Contains(lstMessages, m => m.Contains(clsResourcePMSLink.GetString("IDS_LOG_ONSTART")));
-                Assert.Contains(lstMessages, m => m.Contains("Fidelio 127.0.0.1:1, GarlaVel 127.0.0.1:1"));
+                Assert.Contains(lstMessages, m => m.Contains("Fidelio 127.0.0.1:1, GarlaVel 127.0.0.1:40001"));
                 Assert.Contains(lstMessages, m => m.Contains(clsResourcePMSLink.GetString("IDS_LOG_PMSLINKPROTECTIONERROR")));
                 using (RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"Software\ZENVILIX\PMSLINK"))
                 {

@@ -124,8 +124,8 @@ namespace PMSLink_Service
 				savedState.Clear();
 
 				AssemblyInstaller myInstaller = CommonPMSLink.GetAssemblyInstaller();
+				// Commit belongs to an install only; after an uninstall it finds no install state.
 				myInstaller.Uninstall(savedState);
-				myInstaller.Commit(savedState);
 
 
 			}

@@ -159,11 +159,11 @@ namespace PMSLink_Service
         internal void LoadConfig()
         {
             string sFidelioIP = PMSLinkLibrary.PMSLink_Settings.Fidelio_IP;
-            int iFidelioPort = Convert.ToInt16(PMSLinkLibrary.PMSLink_Settings.Fidelio_Port);
+            int iFidelioPort = Convert.ToInt32(PMSLinkLibrary.PMSLink_Settings.Fidelio_Port);
             bool bFidelioAddCharge = PMSLinkLibrary.PMSLink_Settings.FidelioOwnCallCharge;
 
             string sGarlaVelIP = PMSLinkLibrary.PMSLink_Settings.GarlaVel_IP;
-            int iGarlaVelPort = Convert.ToInt16(PMSLinkLibrary.PMSLink_Settings.GarlaVel_Port);
+            int iGarlaVelPort = Convert.ToInt32(PMSLinkLibrary.PMSLink_Settings.GarlaVel_Port);
 
             bool IsDataBaseAccessMode = PMSLinkLibrary.PMSLink_Settings.IsDataBaseAccess;
 
@@ -177,7 +177,7 @@ namespace PMSLink_Service
 
 
             string sGenericIP = PMSLinkLibrary.PMSLink_Settings.GenericLink_IP;
-            int iGenericPort = Convert.ToInt16(PMSLinkLibrary.PMSLink_Settings.GenericLink_Port);
+            int iGenericPort = Convert.ToInt32(PMSLinkLibrary.PMSLink_Settings.GenericLink_Port);
 
             bool bConnectToRecorder = PMSLinkLibrary.PMSLink_Settings.ConnectToRecorder;
 
