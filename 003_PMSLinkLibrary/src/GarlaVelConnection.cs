@@ -25,11 +25,11 @@ namespace PMSLinkLibrary
         /// </summary>
         public void SetMessageCode()
         {
-            MessageConnectionOk              = 20001;
-            MessageConnectionError           = 20003;
-            MessageServerConnectionClosed    = 20005;
-            MessageReceivedData              = 20002;
-            MessageConnectionClosed          = 20004;
+            MessageConnectionOk              = PMSLinkUserMessages.GARLAVEL_CONNECTIOOK;
+            MessageConnectionError           = PMSLinkUserMessages.GARLAVEL_CONNECTIONERROR;
+            MessageServerConnectionClosed    = PMSLinkUserMessages.GARLAVEL_SERVERCONNECTIONCLOSED;
+            MessageReceivedData              = PMSLinkUserMessages.GARLAVEL_RECEIVEDDATA;
+            MessageConnectionClosed          = PMSLinkUserMessages.GARLAVEL_CONNECTIONCLOSED;
         }
     }
 }

@@ -32,13 +32,13 @@ namespace PMSLinkLibrary
         /// </summary>
         public void SetMessageCode()
         {
-            // Codes are distinct so that receivers can keep them as keys in one dictionary; 40005
-            // is taken by the alive-check notice.
-            MessageConnectionOk = 40001;
-            MessageConnectionError = 40003;
-            MessageServerConnectionClosed = 40006;
-            MessageReceivedData = 40002;
-            MessageConnectionClosed = 40004;
+            // Codes are distinct so that receivers can keep them as keys in one dictionary;
+            // GENERICPMS_NEEDALIVECHECK is taken by the alive-check notice.
+            MessageConnectionOk = PMSLinkUserMessages.GENERICPMS_CONNECTIOOK;
+            MessageConnectionError = PMSLinkUserMessages.GENERICPMS_CONNECTIONERROR;
+            MessageServerConnectionClosed = PMSLinkUserMessages.GENERICPMS_SERVERCONNECTIONCLOSED;
+            MessageReceivedData = PMSLinkUserMessages.GENERICPMS_NEWDATA;
+            MessageConnectionClosed = PMSLinkUserMessages.GENERICPMS_CONNECTIONCLOSED;
         }
         /// <summary>
         /// Blocks the calling thread until the stream is closed, so it has to run on its own
@@ -52,11 +52,11 @@ namespace PMSLinkLibrary
             {
                 while (_NetStream != null)
                 {
-                    // A timeout without ResetTimerCheckAlive sends notice 40005 but does not close
-                    // the connection; the loop goes on.
+                    // A timeout without ResetTimerCheckAlive sends GENERICPMS_NEEDALIVECHECK but does
+                    // not close the connection; the loop goes on.
                     if (!_timerAlive.Wait())
                     {
-                        SendMessage(40005, clsResourcePMSLink.GetString("IDS_LOG_FIDELIO_NEEDALIVECHECK"));
+                        SendMessage(PMSLinkUserMessages.GENERICPMS_NEEDALIVECHECK, clsResourcePMSLink.GetString("IDS_LOG_FIDELIO_NEEDALIVECHECK"));
                     }
                     _timerAlive.Timeout = FIVE_MINUTES;
                 }
