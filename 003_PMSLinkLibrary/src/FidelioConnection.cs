@@ -13,8 +13,8 @@ namespace PMSLinkLibrary
         /// <summary>
         /// The first wait is 5000 ms. After that the timeout becomes five minutes (300000 ms).
         /// </summary>
-        private const int FIRST_THREE_SECONDS = 5000;
-        private EventNotify _timerAlive = new EventNotify(FIRST_THREE_SECONDS);
+        private const int FIRST_FIVE_SECONDS = 5000;
+        private EventNotify _timerAlive = new EventNotify(FIRST_FIVE_SECONDS);
 
         public FidelioConnection()
         {
@@ -52,7 +52,7 @@ namespace PMSLinkLibrary
         {
             if (!_timerAlive.IsWaiting)
             {
-                _timerAlive.Timeout = FIRST_THREE_SECONDS;
+                _timerAlive.Timeout = FIRST_FIVE_SECONDS;
                 while (_NetStream != null)
                 {
                     if (!_timerAlive.Wait())

@@ -12,7 +12,7 @@ namespace PMSLinkLibrary
         /// <summary>
         /// timeout data received
         /// </summary>
-        private const int FiveMinutes = 10000;
+        private const int TenSeconds = 10000;
         #endregion
 
         public GarlaVelConnection()

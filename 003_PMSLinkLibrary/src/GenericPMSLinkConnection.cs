@@ -7,12 +7,9 @@ namespace PMSLinkLibrary
         /// <summary>
         /// The first alive check waits 5000 ms; after that the loop uses 10000 ms.
         /// </summary>
-        private EventNotify _timerAlive = new EventNotify(FIRST_THREE_SECONDS);
-        /// <summary>
-        /// Despite the name, the value is 10000 ms, that is 10 seconds.
-        /// </summary>
-        private const int FIVE_MINUTES = 10000;
-        private const int FIRST_THREE_SECONDS = 5000;
+        private EventNotify _timerAlive = new EventNotify(FIRST_FIVE_SECONDS);
+        private const int TEN_SECONDS = 10000;
+        private const int FIRST_FIVE_SECONDS = 5000;
 
         public GenericPMSLinkConnection()
         {
@@ -58,7 +55,7 @@ namespace PMSLinkLibrary
                     {
                         SendMessage(PMSLinkUserMessages.GENERICPMS_NEEDALIVECHECK, clsResourcePMSLink.GetString("IDS_LOG_FIDELIO_NEEDALIVECHECK"));
                     }
-                    _timerAlive.Timeout = FIVE_MINUTES;
+                    _timerAlive.Timeout = TEN_SECONDS;
                 }
             }
         }
