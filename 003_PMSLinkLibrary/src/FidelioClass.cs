@@ -34,7 +34,7 @@ namespace PMSLinkLibrary
       {
         string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
 
-        return RecordID.ToString() + FiedlSeperator;
+        return RecordID + FiedlSeperator;
 
       }
     }
@@ -2438,8 +2438,6 @@ namespace PMSLinkLibrary
         /// </summary>
         internal string ToFidelioString()
         {
-          string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
-
           string StringResult = base.ToFidelioString();
 
           StringResult += DialedDigits.ToFidelioString();
@@ -2541,8 +2539,6 @@ namespace PMSLinkLibrary
 
         internal string ToFidelioString()
         {
-          string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
-
           string StringResult = base.ToFidelioString();
 
           StringResult += AnswerStatus.ToFidelioString();

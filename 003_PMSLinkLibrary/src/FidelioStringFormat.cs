@@ -98,7 +98,7 @@ namespace PMSLinkLibrary
         RemoveControlBytes(ref sFormatted);
 
         // inizializzo a empty/null
-        objType = enFidelioClassTypes.UnDefined; ;
+        objType = enFidelioClassTypes.UnDefined;
         obj = null;
         if (string.IsNullOrEmpty(sFormatted))
           return false;
@@ -112,7 +112,7 @@ namespace PMSLinkLibrary
         // matched inside each Format method.
         char RecordID = ArrayRecords[0].ToCharArray()[0];
 
-        switch ((char)RecordID)
+        switch (RecordID)
         {
           case 'L':
             obj = FormatLink(ArrayRecords, ref objType);
@@ -153,7 +153,7 @@ namespace PMSLinkLibrary
     private static object FormatPointofSale(string[] lstRecords, ref enFidelioClassTypes objType)
     {
       object obj = null;
-      objType = enFidelioClassTypes.UnDefined; ;
+      objType = enFidelioClassTypes.UnDefined;
 
       switch (lstRecords[0])
       {
@@ -175,7 +175,7 @@ namespace PMSLinkLibrary
     private static object FormatWakeup(string[] lstRecords, ref enFidelioClassTypes objType)
     {
       object obj = null;
-      objType = enFidelioClassTypes.UnDefined; ;
+      objType = enFidelioClassTypes.UnDefined;
 
       switch (lstRecords[0])
       {
@@ -201,7 +201,7 @@ namespace PMSLinkLibrary
     private static object FormatRoomData(string[] lstRecords, ref enFidelioClassTypes objType)
     {
       object obj = null;
-      objType = enFidelioClassTypes.UnDefined; ;
+      objType = enFidelioClassTypes.UnDefined;
 
       switch (lstRecords[0])
       {
@@ -219,7 +219,7 @@ namespace PMSLinkLibrary
     private static object FormatGuest(string[] lstRecords, ref enFidelioClassTypes objType)
     {
       object obj = null;
-      objType = enFidelioClassTypes.UnDefined; ;
+      objType = enFidelioClassTypes.UnDefined;
 
       switch (lstRecords[0])
       {
@@ -251,7 +251,7 @@ namespace PMSLinkLibrary
       string FieldData;
       bool bRoomModFlag = false;
       object obj = null;
-      objType = enFidelioClassTypes.UnDefined; ;
+      objType = enFidelioClassTypes.UnDefined;
 
       for (int i = 1; i < lstRecords.Length; i++)
       {
@@ -278,7 +278,7 @@ namespace PMSLinkLibrary
     private static object FormatNightAudit(string[] lstRecords, ref enFidelioClassTypes objType)
     {
       object obj = null;
-      objType = enFidelioClassTypes.UnDefined; ;
+      objType = enFidelioClassTypes.UnDefined;
 
       switch (lstRecords[0])
       {
@@ -430,8 +430,6 @@ namespace PMSLinkLibrary
       if (obj == null)
         return false;
       Type objType = obj.GetType();
-
-      string basicType = new FidelioClass.Link().GetType().Name;
 
       // Guest and NightAudit records are not handled here and fail with "not found"; a top-level
       // type has no ReflectedType and this line throws.

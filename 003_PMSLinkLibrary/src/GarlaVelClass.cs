@@ -1228,7 +1228,7 @@ namespace PMSLinkLibrary
                 // decimals are appended and the comma replacement below is skipped.
                 if ((CallCost.IndexOf(',') == -1) && (CallCost.IndexOf('.') == -1))
                 {
-                    return CallCost += ".0000";
+                    return CallCost + ".0000";
                 }
 
                 // Both ',' and '.' are accepted as decimal marks on input; after this line only

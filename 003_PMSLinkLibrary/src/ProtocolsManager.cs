@@ -971,7 +971,6 @@ namespace PMSLinkLibrary
 		private bool StringManager_FidelioToOthers(string Text)
 		{
 			List<string> lstGarlaVelString = new List<string>();
-			string sGarlaVel = string.Empty;
 			object objBase = null;
 			FidelioFieldTypes.enFidelioClassTypes RecordSeparator = FidelioFieldTypes.enFidelioClassTypes.UnDefined;
 
@@ -2003,7 +2002,6 @@ namespace PMSLinkLibrary
 					// this branch off without any error.
 					if (objType.ReflectedType.Name == "Wakeup" && objType.UnderlyingSystemType.Name == "Request")
 					{
-						objWUPObj = null;
 						objWUPObj = (FidelioClass.Wakeup.Request)_objLastFidelioSend;
 						objWUPAnswer.RoomNumber = objWUPObj.RoomNumber;
 						objWUPAnswer.Date = objWUPObj.Date;
@@ -2015,8 +2013,6 @@ namespace PMSLinkLibrary
 
 					if (objType.ReflectedType.Name == "Wakeup" && objType.UnderlyingSystemType.Name == "Clear")
 					{
-						objWUPClear = null;
-
 						objWUPClear = (FidelioClass.Wakeup.Clear)_objLastFidelioSend;
 						objWUPAnswer.RoomNumber = objWUPClear.RoomNumber;
 						objWUPAnswer.Date = objWUPClear.Date;
@@ -2631,7 +2627,7 @@ namespace PMSLinkLibrary
 			string objLinkEndString = String.Empty;
 			if (!FidelioStringFormat.ObjectToString(objLinkEnd, ref objLinkEndString))
 			{
-				string msgLog = ("SendLinkEnd: ObjectToString(FidelioLinkEnd) failed");
+				string msgLog = "SendLinkEnd: ObjectToString(FidelioLinkEnd) failed";
 				PMSLinkEventLog.Write(msgLog);
 				return false;
 			}
