@@ -32,9 +32,9 @@ namespace PMSLinkLibrary
       /// </summary>
       internal string ToFidelioString()
       {
-        string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
+        string FieldSeparator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
 
-        return RecordID + FiedlSeperator;
+        return RecordID + FieldSeparator;
 
       }
     }
@@ -81,7 +81,7 @@ namespace PMSLinkLibrary
 
       internal string ToFidelioString()
       {
-        string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
+        string FieldSeparator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
 
         string stringResult = base.ToFidelioString();
 
@@ -178,10 +178,10 @@ namespace PMSLinkLibrary
         /// </summary>
         internal string ToFidelioString()
         {
-          string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
+          string FieldSeparator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
           if (!string.IsNullOrEmpty(Text))
           {
-            return FieldID + Text + FiedlSeperator;
+            return FieldID + Text + FieldSeparator;
           }
           return string.Empty;
         }
@@ -239,10 +239,10 @@ namespace PMSLinkLibrary
 
         internal string ToFidelioString()
         {
-          string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
+          string FieldSeparator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
           if (!string.IsNullOrEmpty(Text))
           {
-            return FieldID + Text + FiedlSeperator;
+            return FieldID + Text + FieldSeparator;
           }
           return string.Empty;
         }
@@ -841,11 +841,11 @@ namespace PMSLinkLibrary
 
         public string ToFidelioString()
         {
-          string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
+          string FieldSeparator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
 
           if (!string.IsNullOrEmpty(Text))
           {
-            return FieldID + Text + FiedlSeperator;
+            return FieldID + Text + FieldSeparator;
           }
           return string.Empty;
         }
@@ -1458,10 +1458,10 @@ namespace PMSLinkLibrary
 
         public string ToFidelioString()
         {
-          string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
+          string FieldSeparator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
 
           if (!string.IsNullOrEmpty(Text))
-          { return FieldID + Text + FiedlSeperator; }
+          { return FieldID + Text + FieldSeparator; }
 
           return string.Empty;
         }
@@ -1592,10 +1592,10 @@ namespace PMSLinkLibrary
 
         internal string ToFidelioString()
         {
-          string FiedlSeperator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
+          string FieldSeparator = string.Format("{0}", (char)FidelioStringFormat.FidelioSeparator.StringSeparator);
           if (!string.IsNullOrEmpty(Text))
           {
-            return FieldID + Text + FiedlSeperator;
+            return FieldID + Text + FieldSeparator;
           }
           return string.Empty;
         }

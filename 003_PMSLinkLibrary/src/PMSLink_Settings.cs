@@ -51,7 +51,7 @@ namespace PMSLinkLibrary
         }
         #endregion
 
-        #region asd
+        #region Read and write
         /// <summary>
         /// A missing key and an empty value are treated alike, both giving the default.
         /// </summary>

@@ -397,12 +397,12 @@ namespace PMSLinkLibrary
 
 		private bool Fidelio_InitCommunication()
 		{
-			FidelioClass.Link.Start pmsLinkAlive = new FidelioClass.Link.Start();
-			pmsLinkAlive.Date.Value = DateTime.Now;
-			pmsLinkAlive.Time.Value = DateTime.Now;
+			FidelioClass.Link.Start pmsLinkStart = new FidelioClass.Link.Start();
+			pmsLinkStart.Date.Value = DateTime.Now;
+			pmsLinkStart.Time.Value = DateTime.Now;
 
 			string sVal = string.Empty;
-			FidelioStringFormat.ObjectToString(pmsLinkAlive, ref sVal);
+			FidelioStringFormat.ObjectToString(pmsLinkStart, ref sVal);
 			return SendToFidelio(sVal);
 		}
 
@@ -972,13 +972,13 @@ namespace PMSLinkLibrary
 		{
 			List<string> lstGarlaVelString = new List<string>();
 			object objBase = null;
-			FidelioFieldTypes.enFidelioClassTypes RecordSeparator = FidelioFieldTypes.enFidelioClassTypes.UnDefined;
+			FidelioFieldTypes.enFidelioClassTypes RecordType = FidelioFieldTypes.enFidelioClassTypes.UnDefined;
 
 			List<string> lstFidelio = SplitStringsManager_Fidelio(Text);
 
 			foreach (string strCurr in lstFidelio)
 			{
-				if (!FidelioStringFormat.StringToObject(strCurr, ref objBase, ref RecordSeparator))
+				if (!FidelioStringFormat.StringToObject(strCurr, ref objBase, ref RecordType))
 				{
 					string msgLog = string.Format(clsResourcePMSLink.GetString("IDS_LOG_STRINGMANAGER_FIDELIOTOOTHERS"),
 												  strCurr);
@@ -995,9 +995,9 @@ namespace PMSLinkLibrary
 				_objLastFidelioSend = objBase;
 				// The ack is sent before the record is acted on. A record whose conversion later
 				// fails has still been acknowledged to Fidelio.
-				SendAck(RecordSeparator);
+				SendAck(RecordType);
 
-				switch (RecordSeparator)
+				switch (RecordType)
 				{
 					case FidelioFieldTypes.enFidelioClassTypes.LinkAlive:
 						{
@@ -1307,11 +1307,11 @@ namespace PMSLinkLibrary
 
 		private bool Fidelio_InitCommunicationWithRecords(object objFidelio)
 		{
-			FidelioClass.Link.Start objSetV = (FidelioClass.Link.Start)objFidelio;
+			FidelioClass.Link.Start objLinkStart = (FidelioClass.Link.Start)objFidelio;
 
 			// The order is fixed: link description, then the record layouts, then the alive. Any
 			// failed send stops the sequence, and the rest are not sent.
-			if (!SendFidelioLinkDescription(objSetV.Date, objSetV.Time))
+			if (!SendFidelioLinkDescription(objLinkStart.Date, objLinkStart.Time))
 			{
 				return false;
 			}
@@ -1320,7 +1320,7 @@ namespace PMSLinkLibrary
 			{
 				return false;
 			}
-			if (!SendFidelioAlive(objSetV.Date, objSetV.Time))
+			if (!SendFidelioAlive(objLinkStart.Date, objLinkStart.Time))
 			{
 				return false;
 			}
@@ -1336,8 +1336,8 @@ namespace PMSLinkLibrary
 		private bool SendFidelioLinkRecords()
 		{
 			//Gestione Guest
-			FidelioClass.Link.Record FidelioRecordMPGLMPUMsg = new FidelioClass.Link.Record();
-			FidelioRecordMPGLMPUMsg.RecordIndicator.Value = "GI";
+			FidelioClass.Link.Record FidelioRecordGI = new FidelioClass.Link.Record();
+			FidelioRecordGI.RecordIndicator.Value = "GI";
 			string sRecordFields = string.Empty;
 			sRecordFields += "RN";
 			sRecordFields += "G#";
@@ -1349,10 +1349,10 @@ namespace PMSLinkLibrary
 			sRecordFields += "GL";
 			sRecordFields += "SF";
 
-			FidelioRecordMPGLMPUMsg.FieldList.Value = sRecordFields;
+			FidelioRecordGI.FieldList.Value = sRecordFields;
 
 			string sVal = string.Empty;
-			if (!FidelioStringFormat.ObjectToString(FidelioRecordMPGLMPUMsg, ref sVal))
+			if (!FidelioStringFormat.ObjectToString(FidelioRecordGI, ref sVal))
 			{
 				return false;
 			}
@@ -1362,8 +1362,8 @@ namespace PMSLinkLibrary
 			}
 
 			//Gestione Guest Remove
-			FidelioClass.Link.Record FidelioRecordMMGLMarkGroupToDelete = new FidelioClass.Link.Record();
-			FidelioRecordMMGLMarkGroupToDelete.RecordIndicator.Value = "GO";
+			FidelioClass.Link.Record FidelioRecordGO = new FidelioClass.Link.Record();
+			FidelioRecordGO.RecordIndicator.Value = "GO";
 			sRecordFields = "RN";
 			sRecordFields += "G#";
 			sRecordFields += "GS";
@@ -1371,9 +1371,9 @@ namespace PMSLinkLibrary
 			sRecordFields += "TI";
 			sRecordFields += "SF";
 
-			FidelioRecordMMGLMarkGroupToDelete.FieldList.Value = sRecordFields;
+			FidelioRecordGO.FieldList.Value = sRecordFields;
 			sVal = string.Empty;
-			if (!FidelioStringFormat.ObjectToString(FidelioRecordMMGLMarkGroupToDelete, ref sVal))
+			if (!FidelioStringFormat.ObjectToString(FidelioRecordGO, ref sVal))
 			{
 				return false;
 			}
@@ -1807,21 +1807,21 @@ namespace PMSLinkLibrary
 			//Ogni stringa può contenere massimo un messaggio GarlaVel corretto + magari una frammentazione di messaggio GarlaVel 
 			string sObjRoomFidelio = string.Empty;
 			bool wakeupRes = false;
-			List<string> lstFidelioString = SplitStringsManager_GarlaVel(GarlaVelText);
+			List<string> lstGarlaVel = SplitStringsManager_GarlaVel(GarlaVelText);
 			GarlaVelFieldTypes.RecordID.enCode RecordID;
 
-			foreach (string strFidelioCurr in lstFidelioString)
+			foreach (string strGarlaVelCurr in lstGarlaVel)
 			{
 				sObjRoomFidelio = string.Empty;
-				RecordID = GarlaVelFieldTypes.RecordID.ConvertStringToEnum(strFidelioCurr);
+				RecordID = GarlaVelFieldTypes.RecordID.ConvertStringToEnum(strGarlaVelCurr);
 				switch (RecordID)
 				{
 					case GarlaVelFieldTypes.RecordID.enCode.RoomEquip:
-						sObjRoomFidelio = GarlaVelToFidelio_RoomEquip(strFidelioCurr);
+						sObjRoomFidelio = GarlaVelToFidelio_RoomEquip(strGarlaVelCurr);
 						break;
 					case GarlaVelFieldTypes.RecordID.enCode.WakeupRes:
 						wakeupRes = true;
-						sObjRoomFidelio = GarlaVelToFidelio_WakeupRes(strFidelioCurr);
+						sObjRoomFidelio = GarlaVelToFidelio_WakeupRes(strGarlaVelCurr);
 						break;
 					case GarlaVelFieldTypes.RecordID.enCode.Error:
 						// In generic mode no Fidelio error answer is built. The raw GarlaVel
@@ -1858,7 +1858,7 @@ namespace PMSLinkLibrary
 				// echoes.
 				if (m_bGenericPMSLink)
 				{
-					if (!SendToPMSGeneric(strFidelioCurr))
+					if (!SendToPMSGeneric(strGarlaVelCurr))
 					{
 						if (wakeupRes)
 						{
@@ -1867,7 +1867,7 @@ namespace PMSLinkLibrary
 							// from the head of this list.
 							lock (_lstWakeUpResult)
 							{
-								_lstWakeUpResult.List.Add(strFidelioCurr);
+								_lstWakeUpResult.List.Add(strGarlaVelCurr);
 								_lstWakeUpResult.Serialize();
 							}
 							wakeupRes = false;
