@@ -20,9 +20,7 @@ namespace PMSLink_Service
         /// </summary>
         public static string GetServiceName()
         {
-            string strDescription = "";
-            strDescription = PMSLinkLibrary.clsResourcePMSLink.GetString("IDS_LOG_SERVICENAME");
-            return strDescription;
+            return PMSLinkLibrary.clsResourcePMSLink.GetString("IDS_LOG_SERVICENAME");
         }
 
         public static AssemblyInstaller GetAssemblyInstaller()
@@ -37,9 +35,7 @@ namespace PMSLink_Service
         }
         internal static string GetServiceDescription()
         {
-            string strDescription = "";
-            strDescription = PMSLinkLibrary.clsResourcePMSLink.GetString("IDS_LOG_SERVICEDESCRIPTION");
-            return strDescription;
+            return PMSLinkLibrary.clsResourcePMSLink.GetString("IDS_LOG_SERVICEDESCRIPTION");
         }
     }
 }

@@ -6,11 +6,11 @@ namespace PMSLink_Service
     {
         public static void WriteLogFile(string sLine)
         {
-            string strMess = CommonPMSLink.GetServiceName();
+            string strServiceName = CommonPMSLink.GetServiceName();
             // Appends to a file named after the service under c:\TEMP, which must already exist.
             // OpenOrCreate plus the seek to the end keeps earlier lines.
-            FileStream o = new FileStream("c:\\TEMP\\" + strMess + ".log", FileMode.OpenOrCreate, FileAccess.Write);
-            System.IO.StreamWriter myWriter = new System.IO.StreamWriter(o);
+            FileStream oFileStream = new FileStream("c:\\TEMP\\" + strServiceName + ".log", FileMode.OpenOrCreate, FileAccess.Write);
+            System.IO.StreamWriter myWriter = new System.IO.StreamWriter(oFileStream);
             myWriter.BaseStream.Seek(0, SeekOrigin.End);
             myWriter.WriteLine(sLine);
             myWriter.Flush();

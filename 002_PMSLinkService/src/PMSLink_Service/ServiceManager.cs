@@ -24,8 +24,7 @@ namespace PMSLink_Service
 		{
             // Set before the service name is read. Program.Main sets the same value.
             PMSLinkLibrary.clsResourcePMSLink.SectionIni = "PMSLink";
-		    string tmpStr = CommonPMSLink.GetServiceName();
-		    _serviceName =  tmpStr;
+		    _serviceName = CommonPMSLink.GetServiceName();
 			InitializeCommands();
 		}
 
