@@ -257,18 +257,18 @@ namespace PMSLinkGUI
             // solo se esiste il servizio lo interroga per lo stato 
             if (oManager.IsServiceInstalled() == true)
             {
-                ServiceManagerCommand livCommand;
+                ServiceManagerCommand command;
 
                 // se è running allora lo pianta
                 if (menuItem_StartStop.Tag.ToString() == true.ToString())
-                    livCommand = ServiceManagerCommand.Stop;
+                    command = ServiceManagerCommand.Stop;
                 else
-                    livCommand = ServiceManagerCommand.Start;
+                    command = ServiceManagerCommand.Start;
 
                 // avvia o stoppa
-                oManager.RunCommand(livCommand);
+                oManager.RunCommand(command);
 
-                if (livCommand == ServiceManagerCommand.Start)
+                if (command == ServiceManagerCommand.Start)
                 {
                     // deve verificare la licenza
                     m_bCheckLicence = true;

@@ -13,8 +13,7 @@ namespace PMSLinkGUI
     {
       bool needToConfigure = NeedToConfigurePMSLink(args);
       
-      Environment.SpecialFolder special = Environment.SpecialFolder.CommonApplicationData;
-      Environment.GetFolderPath(special);
+      Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
       // Set before LoadIniValue and the resource lookups below, which run after it.

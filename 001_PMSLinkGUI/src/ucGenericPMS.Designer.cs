@@ -27,7 +27,7 @@ namespace PMSLinkGUI
             this.m_txtPortaGenericPMS.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.m_txtPortaGenericPMS.ImeMode = System.Windows.Forms.ImeMode.On;
             this.m_txtPortaGenericPMS.Location = new System.Drawing.Point(265, 48);
-            this.m_txtPortaGenericPMS.MaxIntValue = 2147483647;
+            this.m_txtPortaGenericPMS.MaxIntValue = int.MaxValue;
             this.m_txtPortaGenericPMS.MaxLength = 12;
             this.m_txtPortaGenericPMS.MaxNumDecimal = 0;
             this.m_txtPortaGenericPMS.Name = "m_txtPortaGenericPMS";
